@@ -1,0 +1,39 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public partial class TerrainGroup : MonoBehaviour
+{
+    /// <summary>
+    /// GroupID starts at 0 so tiles stamped before it is set all share group 0.
+    /// </summary>
+    public TerrainGroup()
+    {
+        GroupID = 0;
+    }
+
+    public void UpdateChildTerrains()
+    {
+        Terrain[] tList = GetComponentsInChildren<Terrain>();
+        foreach (Terrain t in tList)
+        {
+            GameObject obj = t.gameObject;
+
+            // Tiles with equal groupingID are treated as neighbours, so every child tile joins
+            // this group.
+            t.groupingID = GroupID;
+        }
+    }
+
+    public void DestroyChildTerrains()
+    {
+        Terrain[] tList = GetComponentsInChildren<Terrain>();
+        foreach (Terrain t in tList)
+        {
+            GameObject obj = t.gameObject;
+            // DestroyImmediate removes each tile's whole GameObject at once, including terrains on
+            // inactive children.
+            DestroyImmediate(obj);
+        }
+    }
+}
