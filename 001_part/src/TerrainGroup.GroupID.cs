@@ -1,0 +1,4 @@
+public partial class TerrainGroup
+{
+    public int GroupID;
+}
