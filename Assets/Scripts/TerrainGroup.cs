@@ -14,8 +14,8 @@ public partial class TerrainGroup : MonoBehaviour
 
     public void UpdateChildTerrains()
     {
-        Terrain[] tList = GetComponentsInChildren<Terrain>();
-        foreach (Terrain t in tList)
+        Terrain[] terrains = GetComponentsInChildren<Terrain>();
+        foreach (Terrain t in terrains)
         {
             GameObject obj = t.gameObject;
 
@@ -27,8 +27,8 @@ public partial class TerrainGroup : MonoBehaviour
 
     public void DestroyChildTerrains()
     {
-        Terrain[] tList = GetComponentsInChildren<Terrain>();
-        foreach (Terrain t in tList)
+        Terrain[] terrains = GetComponentsInChildren<Terrain>();
+        foreach (Terrain t in terrains)
         {
             GameObject obj = t.gameObject;
             // DestroyImmediate removes each tile's whole GameObject at once, including terrains on
