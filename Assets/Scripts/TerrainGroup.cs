@@ -17,8 +17,6 @@ public partial class TerrainGroup : MonoBehaviour
         Terrain[] terrains = GetComponentsInChildren<Terrain>();
         foreach (Terrain t in terrains)
         {
-            GameObject obj = t.gameObject;
-
             // Tiles with equal groupingID are treated as neighbours, so every child tile joins
             // this group.
             t.groupingID = GroupID;
@@ -30,10 +28,9 @@ public partial class TerrainGroup : MonoBehaviour
         Terrain[] terrains = GetComponentsInChildren<Terrain>();
         foreach (Terrain t in terrains)
         {
-            GameObject obj = t.gameObject;
             // DestroyImmediate removes each tile's whole GameObject at once, including terrains on
             // inactive children.
-            DestroyImmediate(obj);
+            DestroyImmediate(t.gameObject);
         }
     }
 }
